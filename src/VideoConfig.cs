@@ -316,7 +316,7 @@ namespace bbtPublic
         {
             get
             {
-                return "203.0.113.20";    
+                return bbtConfig.apiIp ?? "203.0.113.20";
             }
         }
 
