@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading;
 using bbtPublic;
-using Newtonsoft.Json.Linq;
 using Stubs;
 using Xunit;
 
@@ -11,31 +10,13 @@ using Xunit;
 namespace bbtPublic.Tests
 {
     /// <summary>
-    /// The sign-in the calling program performs, pointed at 127.0.0.1, and the day's log.
+    /// The example's sign-in, pointed at the stubs on 127.0.0.1, and the day's log.
     /// </summary>
     public static class Common
     {
         public static void SignIn()
         {
-            HostInfo.HostAddress = "127.0.0.1";
-            bbtConfig.apiIp = "127.0.0.1";
-            bbtConfig.vedioType = "";
-            BBTPublic.bbtVersion = "5.0";
-            BBTPublic.userRole = "teacher";
-            BBTPublic.APPID = "app1";
-            BBTPublic.APPID_Type = "pc";
-            LoginInfo.courseId = "cl1";
-            LoginInfo.userInfo = new JObject
-            {
-                ["userId"] = "u1", ["userAccount"] = "teacher01", ["userName"] = "张老师", ["custId"] = "s1", ["custName"] = "实验小学",
-                ["proviceCode"] = "44", ["proviceName"] = "广东省", ["cityCode"] = "4401", ["cityName"] = "广州市",
-                ["countryCode"] = "440106", ["countryName"] = "天河区"
-            };
-            LoginInfo.CourseInfo = new JObject
-            {
-                ["gradeId"] = "g3", ["gradeName"] = "三年级", ["courseId"] = "c1", ["courseName"] = "语文", ["eduConfListId"] = "e1",
-                ["volumeId"] = "v1", ["volumeName"] = "上册", ["articleId"] = "a1", ["articleName"] = "第一课", ["versionId"] = "r1"
-            };
+            Example.Program.SignIn("");
         }
 
         /// <summary>
