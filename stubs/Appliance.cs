@@ -24,9 +24,10 @@ namespace Stubs
         public Appliance(int port, bool sh) : base(port)
         {
             _sh = sh;
+            Serve();
         }
 
-        protected override string Answer(string method, string name, string body, Uri url)
+        protected override string Answer(string name, string body, Uri url)
         {
             switch (name)
             {

@@ -20,6 +20,7 @@ namespace Stubs
         public InterfaceServer(string ftpHost, string ftpPort, string ftpUser, string ftpPassword) : base(8081)
         {
             _ftp = new JObject { ["FtpUrl"] = ftpHost, ["FtpPort"] = ftpPort, ["LoginName"] = ftpUser, ["Password"] = ftpPassword };
+            Serve();
         }
 
         /// <summary>
@@ -33,7 +34,7 @@ namespace Stubs
             }
         }
 
-        protected override string Answer(string method, string name, string body, Uri url)
+        protected override string Answer(string name, string body, Uri url)
         {
             if (name == "videoRecordFtpPath")
             {

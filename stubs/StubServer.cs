@@ -16,15 +16,22 @@ namespace Stubs
         {
             _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             _listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Starts answering; called at the end of a subclass's constructor, once its fields are set.
+        /// </summary>
+        protected void Serve()
+        {
+            new Thread(ServeRequests) { IsBackground = true }.Start();
         }
 
         /// <summary>
         /// The reply to one request, named by the last segment of its path; null answers 404.
         /// </summary>
-        protected abstract string Answer(string method, string name, string body, Uri url);
+        protected abstract string Answer(string name, string body, Uri url);
 
-        private void Serve()
+        private void ServeRequests()
         {
             while (true)
             {
@@ -46,7 +53,7 @@ namespace Stubs
                 string reply;
                 lock (this)
                 {
-                    reply = Answer(context.Request.HttpMethod, path.Substring(path.LastIndexOf('/') + 1), body, context.Request.Url);
+                    reply = Answer(path.Substring(path.LastIndexOf('/') + 1), body, context.Request.Url);
                 }
                 byte[] data = Encoding.UTF8.GetBytes(reply ?? "not found");
                 context.Response.StatusCode = reply == null ? 404 : 200;

@@ -54,11 +54,6 @@ namespace bbtPublic.Tests
         public readonly Appliance Video = new Appliance(8090, false);
         public readonly Appliance SHVideo = new Appliance(8091, true);
 
-        public Stubs()
-        {
-            Common.SignIn();
-        }
-
         public void Dispose()
         {
             Server.Dispose();
