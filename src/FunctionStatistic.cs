@@ -204,9 +204,7 @@ namespace bbtPublic
             pdata += "&userRole=" + BBTPublic.userRole;
             pdata += "&isnorm=" + IsNorm;
             pdata += "&destinationId=" + Destination_ID;
-            // Unlike dataName, the destination name is not URL-encoded. It must not contain '&',
-            // '=', '+' or '%'.
-            pdata += "&destinationName=" + Destination_Name;
+            pdata += "&destinationName=" + HttpUtility.UrlEncode(Destination_Name, System.Text.Encoding.UTF8);
             pdata += "&resSource=" + resSource;
             pdata += "&appCode=04";
             pdata += "&appid=" + BBTPublic.APPID;
