@@ -210,8 +210,11 @@ namespace bbtPublic
                     // once because dueTime is zero.
                     TimeSpan period = TimeSpan.FromSeconds(System.Convert.ToInt32(VideoConfig.SERVER_Frequency) + 20);
 
-                    // Minute_Timer is overwritten on every successful start, so a second start
-                    // without a stop leaves the earlier timer running with no reference to it.
+                    // A timer left by an earlier start that was not stopped is disposed before it is replaced.
+                    if (Minute_Timer != null)
+                    {
+                        Minute_Timer.Dispose();
+                    }
                     Minute_Timer = new System.Threading.Timer(new TimerCallback(StillAlive), null, dueTime, period); 
                     // This Change call repeats the due time and period already passed to the
                     // constructor.

@@ -30,8 +30,8 @@ namespace bbtPublic
         /// </summary>
         private JObject _returnData = null;//返回的数据
         /// <summary>
-        /// Created only on a successful start and disposed only on a successful stop; a second
-        /// successful start replaces the reference without disposing the earlier timer.
+        /// Created on a successful start and disposed on a successful stop, or when a later
+        /// successful start replaces it.
         /// </summary>
         private Timer Minute_Timer;
 
@@ -351,6 +351,7 @@ namespace bbtPublic
 
                         // Due time zero fires the first heartbeat at once; the Change call repeats
                         // the same schedule.
+                        if (Minute_Timer != null) { Minute_Timer.Dispose(); }
                         Minute_Timer = new Timer(new TimerCallback(StillAlive), null, dueSpan1, periodSpan1);
                         Minute_Timer.Change(dueSpan1, periodSpan1);
 
