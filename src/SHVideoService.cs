@@ -510,11 +510,9 @@ namespace bbtPublic
                 Json json = new Json();
 
 
-                // The "hh" format is a 12-hour clock, so 1 am and 1 pm produce the same
-                // StreamingNo and TimeStamp text.
-                json.Add("StreamingNo", DateTime.Now.ToString("yyyyMMddhhmmss"));
+                json.Add("StreamingNo", DateTime.Now.ToString("yyyyMMddHHmmss"));
 
-                json.Add("TimeStamp", System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                json.Add("TimeStamp", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
   
                 //Operation（2：查询播放录制记录列表；1：创建播放录制记录）
                 json.Add("Operation", "");
@@ -574,9 +572,9 @@ namespace bbtPublic
             {
 
 
-                json.Add("StreamingNo", DateTime.Now.ToString("yyyyMMddhhmmss"));
+                json.Add("StreamingNo", DateTime.Now.ToString("yyyyMMddHHmmss"));
 
-                json.Add("TimeStamp", System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                json.Add("TimeStamp", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
                 //1：创建播放录制记录
                 json.Add("Operation", "1");

@@ -558,9 +558,7 @@ namespace bbtPublic
                 ServerHelper JSONHelper = new ServerHelper();
                 Json rootsec = new Json();
                 rootsec.Add("StreamingNo", System.Guid.NewGuid().ToString());
-                // "hh" is the 12-hour clock without an AM/PM marker, so morning and afternoon
-                // times look the same.
-                rootsec.Add("TimeStamp", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                rootsec.Add("TimeStamp", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
                 String Strreturn = JSONHelper.PostDataEx(VideoConfig.SERVER_GET_FTP_Address, rootsec);
                 if (Strreturn == "01")
@@ -621,10 +619,10 @@ namespace bbtPublic
             {
                 ServerHelper JSONHelper = new ServerHelper();
                 Json roots = new Json();
-                // This serial number comes from the 12-hour clock to the second and can repeat
-                // within the same second.
-                roots.Add("StreamingNo", System.DateTime.Now.ToString("yyyyMMddhhmmss"));
-                roots.Add("TimeStamp", System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                // This serial number is the time to the second and can repeat within the same
+                // second.
+                roots.Add("StreamingNo", System.DateTime.Now.ToString("yyyyMMddHHmmss"));
+                roots.Add("TimeStamp", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 roots.Add("Operation", "");
                 roots.Add("UserAccount", LoginInfo.userInfo["userAccount"].ToString());
                 roots.Add("CourseListId", courseListId);
@@ -667,8 +665,8 @@ namespace bbtPublic
             Json roots = new Json();
             try
             {
-                roots.Add("StreamingNo", DateTime.Now.ToString("yyyyMMddhhmmss"));
-                roots.Add("TimeStamp", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                roots.Add("StreamingNo", DateTime.Now.ToString("yyyyMMddHHmmss"));
+                roots.Add("TimeStamp", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 roots.Add("Operation", "1");
                 roots.Add("ResId", UgID);
                 roots.Add("ResName", FileName);
