@@ -55,8 +55,8 @@ namespace bbtPublic
             //声明注册表
             RegistryKey key = Registry.LocalMachine;
 
-            // The verbatim strings keep the doubled backslashes as written. Checks run in the
-            // order 15.0, 14.0, 11.0, 12.0, so the first match wins when several are installed.
+            // The verbatim strings keep the doubled backslashes as written. Checks run newest
+            // first (15.0, 14.0, 12.0, 11.0), so the newest wins when several are installed.
             RegistryKey key2013 = key.OpenSubKey(@"SOFTWARE\\Microsoft\\Office\\15.0\\PowerPoint\\InstallRoot\\");
 
             RegistryKey key2010 = key.OpenSubKey(@"SOFTWARE\\Microsoft\\Office\\14.0\\PowerPoint\\InstallRoot\\");
@@ -85,15 +85,6 @@ namespace bbtPublic
                     return "Office2010";
                 }
             }
-            if (key2003 != null)
-            {
-                //获取路径
-                string path = key2003.GetValue("Path").ToString();
-                if (File.Exists(path + "Excel.exe"))
-                {
-                    return "Office2003";
-                }
-            }
             if (key2007 != null)
             {
                 //获取路径
@@ -101,6 +92,15 @@ namespace bbtPublic
                 if (File.Exists(path + "Excel.exe"))
                 {
                     return "Office2007";
+                }
+            }
+            if (key2003 != null)
+            {
+                //获取路径
+                string path = key2003.GetValue("Path").ToString();
+                if (File.Exists(path + "Excel.exe"))
+                {
+                    return "Office2003";
                 }
             }
             return "未安装Office";
