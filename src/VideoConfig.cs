@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -210,7 +211,9 @@ namespace bbtPublic
                 object reult = JsonConvert.DeserializeObject(strR);
 
                 //装换json
-                JObject j = JObject.Parse(strR.Replace("[", "").Replace("]", ""));
+                // An array reply gives the entry whose guid is the one requested.
+                JToken reply = JToken.Parse(strR);
+                JObject j = (JObject)(reply is JArray ? reply.FirstOrDefault(f => f["guid"]?.ToString().Trim() == strGuid) ?? new JObject() : reply);
 
                 // A reply whose guid differs from the request returns an empty JObject, while an
                 // empty or "01" reply returns null.
