@@ -365,10 +365,12 @@ namespace bbtPublic
                     return false;
                 }
 
-                Ping ping = new Ping();
-
-                //使用 ping 去请求ip
-                PingReply pr = ping.Send(strIpOrDName, 120);
+                PingReply pr;
+                using (Ping ping = new Ping())
+                {
+                    //使用 ping 去请求ip
+                    pr = ping.Send(strIpOrDName, 120);
+                }
 
                 if (pr.Status == IPStatus.Success)
                 {
