@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace bbtPublic
@@ -50,7 +49,6 @@ namespace bbtPublic
                 }
                 else
                 {
-                    object jsonObject = JsonConvert.DeserializeObject(result);
                     JObject json = JObject.Parse(result);
 
                     // If the reply has no "code", the indexer yields null and ToString throws,
@@ -153,7 +151,6 @@ namespace bbtPublic
                 }
                 else
                 {
-                    object jsonObject = JsonConvert.DeserializeObject(result);
                     JObject json = JObject.Parse(result);
 
                     string reCode = json["code"].ToString();
@@ -241,7 +238,6 @@ namespace bbtPublic
                 }
                 else
                 {
-                    object jsonObject = JsonConvert.DeserializeObject(result);
                     JObject json = JObject.Parse(result);
 
                     string reCode = json["code"].ToString();
@@ -321,7 +317,6 @@ namespace bbtPublic
                 }
                 else
                 {
-                    object jsonObject = JsonConvert.DeserializeObject(result);
                     JObject json = JObject.Parse(result);
 
                     string reCode = json["code"].ToString();
@@ -386,7 +381,6 @@ namespace bbtPublic
                 }
                 else
                 {
-                    object jsonObject = JsonConvert.DeserializeObject(result);
                     JObject json = JObject.Parse(result);
 
                     string reCode = json["code"].ToString();

@@ -8,7 +8,6 @@ using System.Security.Cryptography;
 
 using System.Windows.Forms;
 using System.Web;
-using Newtonsoft.Json;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography.X509Certificates;
@@ -106,9 +105,6 @@ namespace bbtPublic
                     return false;
                 }
 
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
-
                 //装换json
                 JObject j = JObject.Parse(strReturn);
 
@@ -188,9 +184,6 @@ namespace bbtPublic
                     return false;
                 }
 
-
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
 
                 //装换json
                 JObject j = JObject.Parse(strReturn);
@@ -275,9 +268,6 @@ namespace bbtPublic
                     return false;
                 }
 
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
-
                 //装换json
                 JObject j = JObject.Parse(strReturn);
 
@@ -332,9 +322,6 @@ namespace bbtPublic
                     MessageBox.Show("录像状态查询失败！");
                     return false;
                 }
-
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
 
                 //装换json
                 JObject j = JObject.Parse(strReturn);
@@ -397,9 +384,6 @@ namespace bbtPublic
                 // The device returns a bare JSON array, which is wrapped in an object so that
                 // JObject.Parse can accept it; "[]" becomes {"Result":[]}.
                 strReturn = "{\"Result\":" + strReturn + "}";
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
-
                 //装换json
                 JObject j = JObject.Parse(strReturn);
 
@@ -447,9 +431,6 @@ namespace bbtPublic
                 {
                     return "";
                 }
-
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
 
                 //装换json
                 JObject j = JObject.Parse(strReturn);
@@ -532,9 +513,6 @@ namespace bbtPublic
                 {
                     return null;
                 }
-                //转换
-                object reult = JsonConvert.DeserializeObject(strReturn);
-
                 //装换json
                 JObject j = JObject.Parse(strReturn);
 
@@ -632,9 +610,6 @@ namespace bbtPublic
                 else
                 {
                     //装换json
-                    object reult = JsonConvert.DeserializeObject(strR);
-
-                    //装换json
                     JObject j = JObject.Parse(strR);
 
                     string strError = j["Status"].ToString();
@@ -689,9 +664,6 @@ namespace bbtPublic
                 {
                     return strReturn;
                 }
-
-                //转换
-                object reult = JsonConvert.DeserializeObject(strGetIPreturn);
 
                 //装换json
                 JObject j = JObject.Parse(strGetIPreturn);

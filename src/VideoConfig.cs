@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
 
 namespace bbtPublic
 {
@@ -207,9 +206,6 @@ namespace bbtPublic
                 {
                     return null;
                 }
-                //转换
-                object reult = JsonConvert.DeserializeObject(strR);
-
                 //装换json
                 // An array reply gives the entry whose guid is the one requested.
                 JToken reply = JToken.Parse(strR);

@@ -309,7 +309,6 @@ namespace bbtPublic
                 }
                 else
                 {
-                    object fileJsonDes123 = Newtonsoft.Json.JsonConvert.DeserializeObject(Strreturn);
                     JObject fileDes123 = JObject.Parse(Strreturn);
 
                     // A reply without "returnCode" throws and is reported as a connection failure.
@@ -453,7 +452,6 @@ namespace bbtPublic
                 // The reply is a bare array, so it is wrapped in an object to reach it through the
                 // "Result" key.
                 Strreturn = "{\"Result\":" + Strreturn + "}";
-                object fileJsonDes = Newtonsoft.Json.JsonConvert.DeserializeObject(Strreturn);
                 JObject fileDes = JObject.Parse(Strreturn);
 
                 string strStatus = fileDes["Result"].ToString();
@@ -502,7 +500,6 @@ namespace bbtPublic
                     return "";
                 }
 
-                object fileJsonDes = Newtonsoft.Json.JsonConvert.DeserializeObject(Strreturn);
                 JObject fileDes = JObject.Parse(Strreturn);
 
                 // A reply without a "url" key throws and yields an empty string.
@@ -571,7 +568,6 @@ namespace bbtPublic
                     return;
                 }   //获取数据错误
 
-                object fileJsonDes = Newtonsoft.Json.JsonConvert.DeserializeObject(Strreturn);
                 JObject fileDes = JObject.Parse(Strreturn);
 
                 if (fileDes["Result"].ToString().Trim() != "")
@@ -639,7 +635,6 @@ namespace bbtPublic
                     return null;
                 }
 
-                object fileJsonDes = Newtonsoft.Json.JsonConvert.DeserializeObject(str);
                 JObject fileDes = JObject.Parse(str);
 
                 jArray = (JArray)fileDes["Result"];
@@ -699,7 +694,6 @@ namespace bbtPublic
                 {
                     return false;
                 }
-                object fileJsonDes = Newtonsoft.Json.JsonConvert.DeserializeObject(str);
                 JObject fileDes = JObject.Parse(str);
 
                 string Status = fileDes["Status"].ToString();
@@ -749,7 +743,6 @@ namespace bbtPublic
                     return "";
                 }
 
-                object fileJsonDes = Newtonsoft.Json.JsonConvert.DeserializeObject(Strreturn);
                 JObject fileDes = JObject.Parse(Strreturn);
 
 
