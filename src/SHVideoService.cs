@@ -614,8 +614,6 @@ namespace bbtPublic
 
                     string strError = j["Status"].ToString();
 
-                    JArray arrResult = new JArray();
-
                     if ("1".Equals(strError.Trim()))
                     {
                         blnReturn = false;
@@ -645,9 +643,6 @@ namespace bbtPublic
             {
                 //声明助手
                 ServerHelper mySer = new ServerHelper();
-                //生成json对象
-                Json json = new Json();
-
                 string strUrl = "http://" + strIP + "/getProductInfo";
 
                 //请求获取一体机产品信息

@@ -50,8 +50,6 @@ namespace bbtPublic
         /// </summary>
         public static string OfficeVersion()
         {
-            string reutnr = "";
-
             //声明注册表
             RegistryKey key = Registry.LocalMachine;
 

@@ -113,9 +113,6 @@ namespace bbtPublic
             {
                 //声明助手
                 ServerHelper mySer = new ServerHelper();
-                //生成json对象
-                Json json = new Json();
-
                 //请求地址
                 string SERVER_URL = SERVER_setLiveFlag;
                 // strBoolType is posted as the raw body. Any reply other than a sentinel,
@@ -155,9 +152,6 @@ namespace bbtPublic
             {
                 //声明助手
                 ServerHelper mySer = new ServerHelper();
-                //生成json对象
-                Json json = new Json();
-
                 //请求地址
                 string SERVER_URL = SERVER_getLiveFlag;
                 string strR = mySer.GetHttp(SERVER_URL);

@@ -725,7 +725,6 @@ namespace bbtPublic
             {
                 //获取一体机版本号
                 ServerHelper JSONHelper = new ServerHelper();
-                Json root = new Json();
                 // The doubled slashes are sent as written in the request path.
                 string url_List = "http://" + strIP + "//system//getProductInfo";
 
