@@ -599,9 +599,7 @@ namespace bbtPublic
 
 
 
-                string strR;
-
-                strR = mySer.PostData(VideoConfig.SERVER_VIDEO_RECORD, json);
+                string strR = mySer.PostData(VideoConfig.SERVER_VIDEO_RECORD, json);
 
                 if (string.IsNullOrEmpty(strR) || strR == "01")
                 {

@@ -113,11 +113,9 @@ namespace bbtPublic
             {
                 //声明助手
                 ServerHelper mySer = new ServerHelper();
-                //请求地址
-                string SERVER_URL = SERVER_setLiveFlag;
                 // strBoolType is posted as the raw body. Any reply other than a sentinel,
                 // including an empty one, counts as success.
-                string strR= mySer.PostData_2(SERVER_URL, strBoolType);
+                string strR= mySer.PostData_2(SERVER_setLiveFlag, strBoolType);
 
                 if (strR == "01")
                 {
@@ -153,8 +151,7 @@ namespace bbtPublic
                 //声明助手
                 ServerHelper mySer = new ServerHelper();
                 //请求地址
-                string SERVER_URL = SERVER_getLiveFlag;
-                string strR = mySer.GetHttp(SERVER_URL);
+                string strR = mySer.GetHttp(SERVER_getLiveFlag);
 
                 if (strR == "01")
                 {
