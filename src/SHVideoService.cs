@@ -154,7 +154,7 @@ namespace bbtPublic
                 //声明助手
                 ServerHelper mySer = new ServerHelper();
                 //生成任务guid
-                UgID = System.Guid.NewGuid().ToString().ToString().Replace("-","");
+                UgID = System.Guid.NewGuid().ToString().Replace("-","");
 
                 //获取文件名
                 FileName = System.Web.HttpUtility.UrlEncode(LoginInfo.CourseInfo["articleName"].ToString());

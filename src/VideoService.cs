@@ -97,12 +97,12 @@ namespace bbtPublic
             get
             {
                 string strValue = "";
-                if (FTP_IP.ToString().Trim() != "")
+                if (FTP_IP.Trim() != "")
                 {
-                    strValue = FTP_IP.ToString().Trim();
+                    strValue = FTP_IP.Trim();
                 }
 
-                if (FTP_Port.ToString().Trim() != "")
+                if (FTP_Port.Trim() != "")
                 {
                     strValue = strValue + ":" + FTP_Port;
                 }
@@ -222,7 +222,7 @@ namespace bbtPublic
                 ServerHelper JSONHelper = new ServerHelper();
                 // The same frequency value also sets the heartbeat period, so the appliance
                 // receives the interval it should expect.
-                string frequency = (VideoConfig.SERVER_Frequency);
+                string frequency = VideoConfig.SERVER_Frequency;
                 string strReturn = JSONHelper.PostData(VideoConfig.SERVER_TellAlive, frequency);
                 if (strReturn == "01")//通讯出错
                 {
@@ -263,7 +263,7 @@ namespace bbtPublic
                 Json root = new Json();
 
                 //获取唯一标识 GUID
-                UgID = System.Guid.NewGuid().ToString().ToString().Replace("-", "");
+                UgID = System.Guid.NewGuid().ToString().Replace("-", "");
                 //设定文件名
                 FileName = strFimeName == "" ? LoginInfo.CourseInfo["articleName"].ToString() : strFimeName;
 
@@ -669,7 +669,7 @@ namespace bbtPublic
                 roots.Add("CourseListId", LoginInfo.CourseInfo["articleId"].ToString());
                 roots.Add("FileUrl", UgID + ".mp4");
                 // Only the host part before any colon is sent, without the port.
-                roots.Add("FtpUrl", FTP_IP.Split(':')[0].ToString().Trim());  //FTP站IP
+                roots.Add("FtpUrl", FTP_IP.Split(':')[0].Trim());  //FTP站IP
                 roots.Add("Resolution", "1");
                 roots.Add("Duration", "");
                 roots.Add("ResSize", "");
