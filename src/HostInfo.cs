@@ -7,9 +7,9 @@ namespace bbtPublic
     {
         private static string _hostAddress;//公网IP
 
-        private static string Port1 = "8080";//应用服
+        private static string AppPort = "8080";//应用服
 
-        private static string Port2 = "8081";//接口服
+        private static string ApiPort = "8081";//接口服
 
         public static string HostAddress { get => _hostAddress; set => _hostAddress = value; }
 
@@ -20,7 +20,7 @@ namespace bbtPublic
         {
             get 
             {
-                return "http://" + HostAddress + ":" + Port2 + "/";
+                return "http://" + HostAddress + ":" + ApiPort + "/";
             }
         }
 

@@ -226,7 +226,7 @@ namespace bbtPublic
         /// <returns></returns>
         public static string Get_Degree(string strGuid)
         {
-            string strReultn = "";
+            string strReturn = "";
             try
             {
                 //声明助手
@@ -246,7 +246,7 @@ namespace bbtPublic
                     return "1%";
                 }
 
-                strReultn = strR;
+                strReturn = strR;
             }
             catch (Exception ex)
             {
@@ -256,7 +256,7 @@ namespace bbtPublic
                 
             }
 
-            return strReultn;
+            return strReturn;
         }
 
         /// <summary>

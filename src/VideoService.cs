@@ -309,10 +309,10 @@ namespace bbtPublic
                 }
                 else
                 {
-                    JObject fileDes123 = JObject.Parse(Strreturn);
+                    JObject fileDes = JObject.Parse(Strreturn);
 
                     // A reply without "returnCode" throws and is reported as a connection failure.
-                    string strCode = fileDes123["returnCode"].ToString();
+                    string strCode = fileDes["returnCode"].ToString();
 
                     //记录日志
                     LogText log = new LogText(DateTime.Now.ToString("yyyy-MM-dd"));
@@ -321,15 +321,15 @@ namespace bbtPublic
                     if (strCode == "1000")
                     {
                         bolReturn = true;
-                        if (fileDes123["returnData"] != null && fileDes123["returnData"].ToString() != "")
+                        if (fileDes["returnData"] != null && fileDes["returnData"].ToString() != "")
                         {
                             try
                             {
                                 // returnData arrives as a JSON string that is parsed again; a
                                 // malformed value is only logged and does not undo the successful
                                 // start.
-                                TaskId = JObject.Parse(fileDes123["returnData"].ToString())["uuid"] == null ? "" : JObject.Parse(fileDes123["returnData"].ToString())["uuid"].ToString();
-                                returnData = JObject.Parse(fileDes123["returnData"].ToString());
+                                TaskId = JObject.Parse(fileDes["returnData"].ToString())["uuid"] == null ? "" : JObject.Parse(fileDes["returnData"].ToString())["uuid"].ToString();
+                                returnData = JObject.Parse(fileDes["returnData"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -341,25 +341,25 @@ namespace bbtPublic
                             TaskId = "";
                             returnData = null;
                         }
-                        TimeSpan dueSpan1 = TimeSpan.FromSeconds(0);
+                        TimeSpan dueSpan = TimeSpan.FromSeconds(0);
                         // The heartbeat runs 5 seconds ahead of the configured frequency, for
                         // example 60 gives a 55-second period; a frequency of 5 or less gives a
                         // zero or negative period and Convert or the Timer throws into the outer
                         // catch.
-                        TimeSpan periodSpan1 = TimeSpan.FromSeconds(Convert.ToInt32(VideoConfig.SERVER_Frequency) - 5);
+                        TimeSpan periodSpan = TimeSpan.FromSeconds(Convert.ToInt32(VideoConfig.SERVER_Frequency) - 5);
 
                         // Due time zero fires the first heartbeat at once; the Change call repeats
                         // the same schedule.
                         if (Minute_Timer != null) { Minute_Timer.Dispose(); }
-                        Minute_Timer = new Timer(new TimerCallback(StillAlive), null, dueSpan1, periodSpan1);
-                        Minute_Timer.Change(dueSpan1, periodSpan1);
+                        Minute_Timer = new Timer(new TimerCallback(StillAlive), null, dueSpan, periodSpan);
+                        Minute_Timer.Change(dueSpan, periodSpan);
 
                         strMessage = "开始录制";
 
-                        Delegate_Function_Action funclDe = new Delegate_Function_Action(FunctionStatistic.Function_Action);
+                        Delegate_Function_Action Function_Act = new Delegate_Function_Action(FunctionStatistic.Function_Action);
                         // The usage statistic is sent asynchronously so a slow statistics call
                         // does not delay the start result.
-                        funclDe.BeginInvoke("SK_0032", "微课录制", "0", null, null);  //以异步的方式启动
+                        Function_Act.BeginInvoke("SK_0032", "微课录制", "0", null, null);  //以异步的方式启动
                     }
                     else if (strCode == "6134")
                     {
@@ -726,9 +726,9 @@ namespace bbtPublic
                 //获取一体机版本号
                 ServerHelper JSONHelper = new ServerHelper();
                 // The doubled slashes are sent as written in the request path.
-                string url_List = "http://" + strIP + "//system//getProductInfo";
+                string strUrl = "http://" + strIP + "//system//getProductInfo";
 
-                String Strreturn = JSONHelper.GetData(url_List);
+                String Strreturn = JSONHelper.GetData(strUrl);
                 if (Strreturn == "01")
                 {
                     //记录日志
