@@ -9,8 +9,8 @@ namespace bbtPublic
     {
 
         /// <summary>
-        /// Heartbeat base interval in seconds, kept as a string; StartRssTask adds 20 to it, so it
-        /// must parse as an integer.
+        /// Heartbeat base interval in seconds, kept as a string; StartRssTask adds 20 to it in
+        /// SHVideoService and takes 5 from it in VideoService, so it must parse as an integer.
         /// </summary>
         public static string SERVER_Frequency = "40";
 
